@@ -16,5 +16,35 @@ namespace PhoneTests
             Assert.Contains("TextBlock textActions_DirectionsTap: 点击: 立即执行", _Screen);
             Assert.Contains("TextBlock textAbout_About: 关于", _Screen);
         }
+
+        [Fact]
+        public void Tap_AfterOk_Acts_AndCancelDoesNothing()
+        {
+            string _Output = PhoneProgram.Run("Reset", "tap buttonActions_Shutdown", "Cancel", "tap buttonActions_Shutdown", "OK", "tap buttonActions_Restart", "OK");
+
+            Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\n==", _Output);
+            Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\nOS.Shutdown(EWX_SHUTDOWN)\n", _Output);
+            Assert.Contains("MessageBox [重启] 继续? (OK/Cancel)\nOS.Shutdown(EWX_REBOOT)\n", _Output);
+        }
+
+        [Fact]
+        public void Hold_AfterOk_PinsATile_AndCancelPinsNone()
+        {
+            string _Output = PhoneProgram.Run("Reset", "hold buttonActions_Shutdown", "Cancel", "hold buttonActions_Shutdown", "OK", "hold buttonActions_Restart", "OK", "tiles");
+
+            Assert.Contains("MessageBox [钉住瓷块] 继续? (OK/Cancel)\n==", _Output);
+            Assert.Contains("Start screen:\n  tile 1: Reset /\n"
+                + "  tile 2: /MainPage.xaml?action=shutdown \"关机\" Background_Shutdown.png\n"
+                + "  tile 3: /MainPage.xaml?action=restart \"重启\" Background_Restart.png\n==", _Output);
+        }
+
+        [Fact]
+        public void TileStart_AfterOk_Acts_AndCancelLeaves()
+        {
+            string _Output = PhoneProgram.Run("Reset", "hold buttonActions_Shutdown", "OK", "back", "tile 2", "Cancel", "tile 2", "OK");
+
+            Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\nReset closed", _Output);
+            Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\nOS.Shutdown(EWX_SHUTDOWN)\n== Reset: MainPage", _Output);
+        }
     }
 }

@@ -15,8 +15,6 @@ namespace Microsoft.Phone.Controls
     public enum SupportedPageOrientation
     {
         Portrait,
-        Landscape,
-        PortraitOrLandscape,
     }
 
     [ContentProperty("Content")]

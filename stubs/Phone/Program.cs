@@ -1,6 +1,7 @@
 // Stand-in for the phone, with both apps installed: starts the app named on the command line as the
 // phone does, prints its screen and takes a user's commands, one a line. See README.md.
 using System;
+using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
@@ -14,11 +15,13 @@ namespace Phone
     {
         private static readonly Uri _StartPage = new Uri("/MainPage.xaml", UriKind.Relative);
         private static string _AppName;
+        private static Type _AppType;
         private static PhoneApplicationFrame _Frame;
 
         private static int Main(string[] args)
         {
-            if (args.Length != 1 || Type.GetType(args[0] + ".App, " + args[0], false) == null)
+            _AppType = args.Length == 1 ? Type.GetType(args[0] + ".App, " + args[0], false) : null;
+            if (_AppType == null)
             {
                 Console.WriteLine("Usage: Phone PowerSwitch|Reset");
                 return 2;
@@ -88,9 +91,8 @@ namespace Phone
             }
             else if (verb == "appbar")
             {
-                int _Number;
-                if (_Page.ApplicationBar != null && int.TryParse(argument, out _Number) && _Number >= 1 && _Number <= _Page.ApplicationBar.Buttons.Count)
-                    Run(((ApplicationBarIconButton)_Page.ApplicationBar.Buttons[_Number - 1]).OnClick);
+                if (ItemAt(_Page.ApplicationBar?.Buttons, argument) is ApplicationBarIconButton _Button)
+                    Run(_Button.OnClick);
                 else
                     Console.WriteLine("No app bar button {0}.", argument);
             }
@@ -108,7 +110,7 @@ namespace Phone
             _Frame = null;
             Run(() =>
             {
-                object _App = Activator.CreateInstance(Type.GetType(_AppName + ".App, " + _AppName, true));
+                object _App = Activator.CreateInstance(_AppType);
                 _Frame = (PhoneApplicationFrame)_App.GetType().GetProperty("RootFrame").GetValue(_App);
                 PhoneApplicationService.Current.OnLaunching();
                 _Frame.Navigate(uri);
@@ -144,12 +146,19 @@ namespace Phone
 
         private static ShellTile TileAt(string number)
         {
-            ShellTile[] _Tiles = ShellTile.ActiveTiles.ToArray();
-            int _Number;
-            if (int.TryParse(number, out _Number) && _Number >= 1 && _Number <= _Tiles.Length)
-                return _Tiles[_Number - 1];
+            if (ItemAt(ShellTile.ActiveTiles.ToArray(), number) is ShellTile _Tile)
+                return _Tile;
             Console.WriteLine("No tile {0}: see tiles.", number);
             return null;
+        }
+
+        /// <summary>
+        /// Item N (from 1) of the list, or null for a bad number or no list.
+        /// </summary>
+        private static object ItemAt(IList items, string number)
+        {
+            int _Number;
+            return items != null && int.TryParse(number, out _Number) && _Number >= 1 && _Number <= items.Count ? items[_Number - 1] : null;
         }
 
         private static void ShowTiles()

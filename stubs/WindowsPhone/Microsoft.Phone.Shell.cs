@@ -36,8 +36,13 @@ namespace Microsoft.Phone.Shell
 
         internal StandardTileData Data { get; }
 
+        /// <summary>
+        /// As on the phone, a second tile with the same uri is refused.
+        /// </summary>
         public static void Create(Uri navigationUri, StandardTileData initialData)
         {
+            if (_Tiles.Exists(x => x.NavigationUri == navigationUri))
+                throw new InvalidOperationException("A tile with this uri is already pinned.");
             var _Tile = new ShellTile(navigationUri, initialData);
             _Tiles.Add(_Tile);
             Console.WriteLine("Start: pinned {0}", _Tile);

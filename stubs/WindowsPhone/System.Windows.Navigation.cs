@@ -20,6 +20,11 @@ namespace System.Windows.Navigation
             return _Frame.Navigate(source);
         }
 
+        public bool CanGoBack
+        {
+            get { return _Frame.CanGoBack; }
+        }
+
         public void GoBack()
         {
             _Frame.GoBack();

@@ -71,11 +71,13 @@ namespace PhoneTests
         }
 
         [Fact]
-        public void TileStart_RunsTheActionThenLeaves()
+        public void TileStart_RunsTheAction_AndCancelStaysOnThePage()
         {
-            string _Output = PhoneProgram.Run("PowerSwitch", "tap toggleSwitch_Shutdown", "back", "tile 2", "OK");
+            string _Output = PhoneProgram.Run("PowerSwitch", "tap toggleSwitch_Shutdown", "back", "tile 2", "OK", "tile 2", "Cancel");
 
-            Assert.Contains(_ShutdownPrompt + "\nOS.Shutdown(EWX_SHUTDOWN)\nPowerSwitch closed", _Output);
+            Assert.Contains(_ShutdownPrompt + "\nOS.Shutdown(EWX_SHUTDOWN)\n== PowerSwitch: MainPage", _Output);
+            Assert.Contains(_ShutdownPrompt + "\n== PowerSwitch: MainPage", _Output);
+            Assert.DoesNotContain("PowerSwitch closed on", _Output);
         }
 
         [Fact]
@@ -86,7 +88,7 @@ namespace PhoneTests
             Console.SetOut(_Output);
             Console.SetIn(new StringReader("OK\nOK\n"));
 
-            Assert.Throws<InvalidOperationException>(() => _App.RootFrame.Navigate(new Uri("/MainPage.xaml?category=reboot", UriKind.Relative)));
+            _App.RootFrame.Navigate(new Uri("/MainPage.xaml?category=reboot", UriKind.Relative));
             Assert.Equal("", _Output.ToString());
         }
 

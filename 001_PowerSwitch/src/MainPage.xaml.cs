@@ -75,9 +75,11 @@ namespace PowerSwitch
                     button_Restart_Click(null, null);
                 }	
 
-                // Leaves the page after a tile-started action. This runs whether the action went
-                // ahead or the prompt was cancelled.
-                NavigationService.GoBack();
+                // Leaves the page after a tile-started action, when a page stands behind it; a tile
+                // start has none, so the page stays. This runs whether the action went ahead or the
+                // prompt was cancelled.
+                if (NavigationService.CanGoBack)
+                    NavigationService.GoBack();
             }
             else
             {

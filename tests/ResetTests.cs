@@ -39,11 +39,12 @@ namespace PhoneTests
         }
 
         [Fact]
-        public void TileStart_AfterOk_Acts_AndCancelLeaves()
+        public void TileStart_AfterOk_Acts_AndCancelStaysOnThePage()
         {
             string _Output = PhoneProgram.Run("Reset", "hold buttonActions_Shutdown", "OK", "back", "tile 2", "Cancel", "tile 2", "OK");
 
-            Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\nReset closed", _Output);
+            Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\n== Reset: MainPage", _Output);
+            Assert.DoesNotContain("Reset closed on", _Output);
             Assert.Contains("MessageBox [关机] 继续? (OK/Cancel)\nOS.Shutdown(EWX_SHUTDOWN)\n== Reset: MainPage", _Output);
         }
     }

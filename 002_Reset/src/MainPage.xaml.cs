@@ -118,11 +118,12 @@ namespace Reset
                 {
                     message = MessageBox.Show("继续?", "重启", MessageBoxButton.OKCancel);
                     // When opened from a tile, the user confirms again before the action runs; any
-                    // result other than Cancel runs it.
+                    // result other than Cancel runs it. Cancel goes back, or, with no page behind
+                    // (a tile start), stays on the page.
                     if (message != MessageBoxResult.Cancel)
                         restart();
                     
-                    else
+                    else if (NavigationService.CanGoBack)
                         NavigationService.GoBack();
 
                 }
@@ -132,7 +133,7 @@ namespace Reset
                     if (message != MessageBoxResult.Cancel)
                         shutdown();
                     
-                    else
+                    else if (NavigationService.CanGoBack)
                         NavigationService.GoBack();
 
                 }

@@ -28,9 +28,10 @@ namespace PhoneTests
         }
 
         [Fact]
-        public void Hold_AfterOk_PinsATile_AndCancelPinsNone()
+        public void Hold_AfterOk_PinsATile_AndCancelOrASecondHoldPinsNone()
         {
-            string _Output = PhoneProgram.Run("Reset", "hold buttonActions_Shutdown", "Cancel", "hold buttonActions_Shutdown", "OK", "hold buttonActions_Restart", "OK", "tiles");
+            string _Output = PhoneProgram.Run("Reset", "hold buttonActions_Shutdown", "Cancel", "hold buttonActions_Shutdown", "OK", "hold buttonActions_Restart", "OK",
+                "hold buttonActions_Shutdown", "OK", "hold buttonActions_Restart", "OK", "tiles");
 
             Assert.Contains("MessageBox [钉住瓷块] 继续? (OK/Cancel)\n==", _Output);
             Assert.Contains("Start screen:\n  tile 1: Reset /\n"

@@ -18,10 +18,10 @@ namespace Reset
         /// </summary>
         MessageBoxResult message;
         /// <summary>
-        /// Read once, when the page is constructed. Pin requests only go ahead while ActiveTiles
-        /// has at least one entry.
+        /// Each hold handler sets it to its action's tile, if one is pinned, before reading it; a
+        /// pin request only goes ahead while there is none.
         /// </summary>
-        ShellTile findTile = ShellTile.ActiveTiles.FirstOrDefault();
+        ShellTile findTile;
             
         /// <summary>
         /// MainPage
@@ -46,7 +46,8 @@ namespace Reset
             // Any result other than Cancel counts as consent to pin.
             if (message != MessageBoxResult.Cancel)
             {
-                if (findTile != null)
+                findTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("action=shutdown"));
+                if (findTile == null)
                 {
                     StandardTileData FlipTile = new StandardTileData
                     {
@@ -84,7 +85,8 @@ namespace Reset
             message = MessageBox.Show("继续?", "钉住瓷块", MessageBoxButton.OKCancel);
             if (message != MessageBoxResult.Cancel)
             {
-                if (findTile != null)
+                findTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("action=restart"));
+                if (findTile == null)
                 {
                     StandardTileData FlipTile = new StandardTileData
                     {

@@ -73,11 +73,12 @@ namespace PhoneTests
         [Fact]
         public void TileStart_RunsTheAction_AndCancelStaysOnThePage()
         {
-            string _Output = PhoneProgram.Run("PowerSwitch", "tap toggleSwitch_Shutdown", "back", "tile 2", "OK", "tile 2", "Cancel");
+            string _Output = PhoneProgram.Run("PowerSwitch", "tap toggleSwitch_Shutdown", "back", "tile 2", "OK", "tile 2", "Cancel", "appbar 1", "back");
 
             Assert.Contains(_ShutdownPrompt + "\nOS.Shutdown(EWX_SHUTDOWN)\n== PowerSwitch: MainPage", _Output);
             Assert.Contains(_ShutdownPrompt + "\n== PowerSwitch: MainPage", _Output);
             Assert.DoesNotContain("PowerSwitch closed on", _Output);
+            Assert.DoesNotContain("MessageBox", _Output.Substring(_Output.LastIndexOf("== PowerSwitch: About")));
         }
 
         [Fact]

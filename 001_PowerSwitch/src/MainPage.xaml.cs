@@ -59,8 +59,9 @@ namespace PowerSwitch
 
             string _Category;
 
-            //Back from tile.
-            if (NavigationContext.QueryString.TryGetValue("category", out _Category))
+            //Back from tile. A return to this page from another one keeps the category but runs no
+            //action again.
+            if (e.NavigationMode != System.Windows.Navigation.NavigationMode.Back && NavigationContext.QueryString.TryGetValue("category", out _Category))
             {
                 // Only "shutdown" and "restart" start an action. Any other category value just
                 // leads to GoBack.

@@ -49,14 +49,14 @@ namespace Reset
                 findTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("action=shutdown"));
                 if (findTile == null)
                 {
-                    StandardTileData FlipTile = new StandardTileData
+                    StandardTileData tileData = new StandardTileData
                     {
                         Title = "关机",
                         BackgroundImage = new Uri(@"Background_Shutdown.png", UriKind.Relative),
                     };
                     // The query value must match a string that OnNavigatedTo compares against.
                     // Here "shutdown" leads to the shutdown prompt.
-                    ShellTile.Create(new Uri("/MainPage.xaml?action=shutdown", UriKind.Relative), FlipTile);
+                    ShellTile.Create(new Uri("/MainPage.xaml?action=shutdown", UriKind.Relative), tileData);
                 }
             }
 
@@ -88,13 +88,13 @@ namespace Reset
                 findTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("action=restart"));
                 if (findTile == null)
                 {
-                    StandardTileData FlipTile = new StandardTileData
+                    StandardTileData tileData = new StandardTileData
                     {
                         Title = "重启",
                         BackgroundImage = new Uri(@"Background_Restart.png", UriKind.Relative),
                     };
                     // As above, "restart" here must match the restart branch in OnNavigatedTo.
-                    ShellTile.Create(new Uri("/MainPage.xaml?action=restart", UriKind.Relative), FlipTile);
+                    ShellTile.Create(new Uri("/MainPage.xaml?action=restart", UriKind.Relative), tileData);
                 }
             }
         }

@@ -63,8 +63,8 @@ namespace PowerSwitch
             //action again.
             if (e.NavigationMode != System.Windows.Navigation.NavigationMode.Back && NavigationContext.QueryString.TryGetValue("category", out _Category))
             {
-                // Only "shutdown" and "restart" start an action. Any other category value just
-                // leads to GoBack.
+                // Only "shutdown" and "restart" start an action. Any other category value runs
+                // nothing.
                 if (_Category.Equals("shutdown", StringComparison.CurrentCultureIgnoreCase))
                 {
                     // Passing null sender and args works because the click handlers use neither.
